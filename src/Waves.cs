@@ -36,7 +36,7 @@ public class Waves : MonoBehaviour {
   IEnumerator WaveCo(){
     int unitsThisWave = Mathf.RoundToInt(initialUnits * current * unitMultiplier);
     run.world.ClearAllUnits();
-    run.gui.ModalShow("Incoming Attack. Get Ready!", "Wave #" + current + (string.Empty), 2.5f);
+    run.gui.ModalShow("Incoming Attack. Get Ready!", "Wave #" + current, 2.5f);
     Debug.Log("* Wave #" + current +" Start - " + unitsThisWave);
     for (int i = 0; i < unitsThisWave; i++) {
       SpawnAndPathUnit();
