@@ -106,8 +106,7 @@ public class World : MonoBehaviour {
 
   public Transform SpawnParticles(string name, Vector3 inLoc) {
     name = name.ToLower();
-    Transform p = Instantiate(prefabParticles.Find(item => item.name.ToLower() == name).transform, inLoc, Quaternion.identity) as Transform;
-    return p;
+    return Instantiate(prefabParticles.Find(item => item.name.ToLower() == name).transform, inLoc, Quaternion.identity) as Transform;
   }
 
 
